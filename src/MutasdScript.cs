@@ -80,7 +80,7 @@ public class MutasdScript : MonoBehaviour {
 			// SPLIT THINGS
 			char[] splitCharacters = { ' ', '-', '_', ',', '.'};
 			// Lowercased so it matches the nev1..nev5 values, which are compared case-sensitively.
-			string[] splitArray = InputText.text.ToLower().Split (splitCharacters);
+			string[] splitArray = InputText.text.ToLower().Split (splitCharacters, System.StringSplitOptions.RemoveEmptyEntries);
 			DatabaseRead db = Manager.GetComponent<DatabaseRead> ();
 
 			// VARIABLES

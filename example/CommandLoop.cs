@@ -1,0 +1,99 @@
+using System;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The start: builds the scene, then takes one line at a time from stdin. A line is typed into the
+/// input that is showing and Return is pressed; "/Target.member args" calls a method, or sets a field
+/// or property, of the object named Target (or of one of its components) or of the script whose
+/// class is Target. After each line the frames run until nothing waits.
+/// </summary>
+public static class CommandLoop {
+	/// <summary>Simulated seconds a line may run at most.</summary>
+	const float MaxSeconds = 60f;
+
+	/// <param name="args">A RuntimePlatform to play as, e.g. Android; this machine's otherwise.</param>
+	public static void Main (string[] args) {
+		SceneBuilder.Build ();
+		if (args.Length > 0) {
+			Application.platform = (RuntimePlatform) Enum.Parse (typeof (RuntimePlatform), args [0]);
+		}
+		Engine.RunUntilIdle (MaxSeconds);
+		string line;
+		while (!Engine.quit && (line = Console.ReadLine ()) != null) {
+			Step (line);
+		}
+	}
+
+	public static void Step (string line) {
+		if (line.StartsWith ("/")) {
+			Command (line.Substring (1));
+		} else {
+			Text practiceInput = Engine.Find ("CanvasPracticeWantGesture").GetComponent<WantGesture> ().inText;
+			Text input = practiceInput.gameObject.activeInHierarchy ? practiceInput : Engine.Find ("Manager").GetComponent<MutasdScript> ().InputText;
+			input.text = line;
+			Engine.PressKey (KeyCode.Return);
+		}
+		Engine.RunUntilIdle (MaxSeconds);
+	}
+
+	static void Command (string command) {
+		string[] parts = command.Split (new [] { ' ' }, 2);
+		string args = parts.Length > 1 ? parts [1] : string.Empty;
+		int dot = parts [0].IndexOf ('.');
+		string target = dot < 0 ? parts [0] : parts [0].Substring (0, dot);
+		string member = parts [0].Substring (dot + 1);
+		foreach (GameObject go in Engine.objects) {
+			foreach (object o in go.name == target ? Candidates (go) : go.GetComponents<Component> ()) {
+				if ((go.name == target || o.GetType ().Name == target) && Apply (o, member, args)) {
+					return;
+				}
+			}
+		}
+		Console.Error.WriteLine ("Nothing answers to /" + command);
+	}
+
+	static object[] Candidates (GameObject go) {
+		Component[] components = go.GetComponents<Component> ();
+		object[] all = new object[components.Length + 1];
+		all [0] = go;
+		components.CopyTo (all, 1);
+		return all;
+	}
+
+	/// <summary>Calls the method, or sets the field or property, named member; false where o has none.</summary>
+	static bool Apply (object o, string member, string args) {
+		Type type = o.GetType ();
+		foreach (MethodInfo method in type.GetMethods ()) {
+			ParameterInfo[] parameters = method.GetParameters ();
+			string[] values = args.Split (new [] { ' ' }, Math.Max (parameters.Length, 1));
+			if (method.Name != member || (parameters.Length == 0) != (args.Length == 0) || values.Length < parameters.Length) {
+				continue;
+			}
+			object[] converted = new object[parameters.Length];
+			for (int i = 0; i < parameters.Length; i++) {
+				converted [i] = Convert (values [i], parameters [i].ParameterType);
+			}
+			try {
+				method.Invoke (o, converted);
+			} catch (TargetInvocationException e) {
+				Debug.LogError (e.InnerException);
+			}
+			return true;
+		}
+		FieldInfo field = type.GetField (member);
+		PropertyInfo property = type.GetProperty (member);
+		if (field != null) {
+			field.SetValue (o, Convert (args, field.FieldType));
+		} else if (property != null && property.CanWrite) {
+			property.SetValue (o, Convert (args, property.PropertyType));
+		}
+		return field != null || property != null && property.CanWrite;
+	}
+
+	static object Convert (string value, Type type) {
+		return type.IsEnum ? Enum.Parse (type, value) : System.Convert.ChangeType (value, type, CultureInfo.InvariantCulture);
+	}
+}

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -45,22 +47,16 @@ public static class CommandLoop {
 		int dot = parts [0].IndexOf ('.');
 		string target = dot < 0 ? parts [0] : parts [0].Substring (0, dot);
 		string member = parts [0].Substring (dot + 1);
-		foreach (GameObject go in Engine.objects) {
-			foreach (object o in go.name == target ? Candidates (go) : go.GetComponents<Component> ()) {
-				if ((go.name == target || o.GetType ().Name == target) && Apply (o, member, args)) {
-					return;
-				}
+		GameObject named = Engine.Find (target);
+		IEnumerable<object> candidates = named != null
+			? new object[] { named }.Concat (named.GetComponents<Component> ())
+			: Engine.objects.SelectMany (go => go.GetComponents<Component> ()).Where (c => c.GetType ().Name == target);
+		foreach (object o in candidates) {
+			if (Apply (o, member, args)) {
+				return;
 			}
 		}
 		Console.Error.WriteLine ("Nothing answers to /" + command);
-	}
-
-	static object[] Candidates (GameObject go) {
-		Component[] components = go.GetComponents<Component> ();
-		object[] all = new object[components.Length + 1];
-		all [0] = go;
-		components.CopyTo (all, 1);
-		return all;
 	}
 
 	/// <summary>Calls the method, or sets the field or property, named member; false where o has none.</summary>

@@ -35,6 +35,8 @@ public static class SceneBuilder {
 		List<MonoBehaviour> scripts = new List<MonoBehaviour> ();
 		scripts.AddRange (Place ("Manager", typeof (DatabaseRead), typeof (MutasdScript)));
 		Place ("Hands", typeof (Animation));
+		Place ("HistoryPanel", typeof (Animation));
+		Place ("WordsPanel", typeof (Animation));
 		Place ("CanvasNormalButtons");
 		Place ("CanvasPracticeSelect");
 		scripts.AddRange (Place ("CanvasPracticeWantWord", typeof (WantWord)));

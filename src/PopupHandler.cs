@@ -23,12 +23,12 @@ public class PopupHandler : MonoBehaviour {
 
 	public void Alert(int seconds, string title, int delay) {
 		titleText.text = title;
+		stillNotCanceled = true;
 		StartCoroutine (Animation (seconds, delay));
 	}
 
 	public void Dismiss() {
 		anim.Play ("UpdateOut");
-		// Once dismissed, the flag is never set back, so later alerts no longer auto-hide.
 		stillNotCanceled = false;
 	}
 

@@ -8,9 +8,10 @@ using Xunit;
 
 /// <summary>Starts the scene as the start does and runs lines through its per-line step.</summary>
 static class Game {
-	public static void Start () {
+	public static void Start (RuntimePlatform platform = RuntimePlatform.LinuxPlayer) {
 		Console.SetError (TextWriter.Null);
 		SceneBuilder.Build ();
+		Application.platform = platform;
 		Engine.RunUntilIdle (60f);
 	}
 

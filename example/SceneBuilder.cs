@@ -68,7 +68,7 @@ public static class SceneBuilder {
 		SceneChecker checker = Find ("SceneChecker").GetComponent<SceneChecker> ();
 		checker.disableIn = new [] { Find ("CanvasPracticeWantWord"), Find ("CanvasPracticeWantGesture") };
 		checker.disableThem = new [] { Find ("HistoryPanel"), Find ("WordsPanel") };
-		foreach (string hidden in new [] { "CanvasPracticeSelect", "CanvasPracticeWantWord", "CanvasPracticeWantGesture", "ResultsScreen", "RightWordObjAlt" }) {
+		foreach (string hidden in new [] { "CanvasPracticeSelect", "CanvasPracticeWantWord", "CanvasPracticeWantGesture", "ResultsScreen", "NewHiScore", "RightWordObjAlt" }) {
 			Find (hidden).SetActive (false);
 		}
 	}

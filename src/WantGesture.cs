@@ -44,11 +44,12 @@ public class WantGesture : MonoBehaviour {
 	public GameObject newHiScore;
 
 	/// <summary>
-	/// hiScoreFirst is not set here, so the first round compares against its inspector value, not
-	/// the stored best.
+	/// hiScoreFirst is set from the stored best here as in _Reset, so the first round is compared
+	/// with it too.
 	/// </summary>
 	public void Start () {
 		_CheckScore ();
+		hiScoreFirst = hiScore;
 		hands.Stop ();
 		hands.Play ("Alap");
 		db = manager.GetComponent<DatabaseRead> ();

@@ -86,6 +86,7 @@ namespace UnityEngine {
 			}
 			if (queue.Count > 0 && !Playing ()) {
 				Blend (queue [0]);
+				this [queue [0]].seen = false;
 				queue.RemoveAt (0);
 			}
 			foreach (AnimationState s in states.Values) {

@@ -64,12 +64,17 @@ namespace UnityEngine {
 			get { return routines.Count > 0 || invokes.Count > 0 || objects.Exists (o => Array.Exists (o.GetComponents<Animation> (), a => a.isPlaying)); }
 		}
 
-		/// <summary>Runs frames until nothing waits, or for at most that many simulated seconds.</summary>
+		/// <summary>
+		/// Runs frames until nothing waits, and one frame more so that the scripts' Update sees it, or for
+		/// at most that many simulated seconds.
+		/// </summary>
 		public static void RunUntilIdle (float seconds) {
 			float end = Time.realtimeSinceStartup + seconds;
-			do {
+			int idleFrames = 0;
+			while (!quit && idleFrames < 2 && Time.realtimeSinceStartup < end) {
 				Frame ();
-			} while (!quit && Pending && Time.realtimeSinceStartup < end);
+				idleFrames = Pending ? 0 : idleFrames + 1;
+			}
 		}
 
 		public static void Frame () {

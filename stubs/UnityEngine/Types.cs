@@ -7,7 +7,7 @@ using System.IO;
 namespace UnityEngine {
 	public enum KeyCode { Return }
 
-	public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, Android, IPhonePlayer, BlackBerryPlayer, WP8Player }
+	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer, BlackBerryPlayer, WP8Player }
 
 	public struct Vector2 {
 		public float x, y;

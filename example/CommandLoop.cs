@@ -63,9 +63,12 @@ public static class CommandLoop {
 	static bool Apply (object o, string member, string args) {
 		Type type = o.GetType ();
 		foreach (MethodInfo method in type.GetMethods ()) {
+			if (method.Name != member) {
+				continue;
+			}
 			ParameterInfo[] parameters = method.GetParameters ();
 			string[] values = args.Split (new [] { ' ' }, Math.Max (parameters.Length, 1));
-			if (method.Name != member || (parameters.Length == 0) != (args.Length == 0) || values.Length < parameters.Length) {
+			if ((parameters.Length == 0) != (args.Length == 0) || values.Length < parameters.Length) {
 				continue;
 			}
 			object[] converted = new object[parameters.Length];

@@ -59,11 +59,11 @@ public class WantGesture : MonoBehaviour {
 	}
 	   
 	/// <summary>
-	/// Input is checked only while alive; the results screen shows the score every frame while
-	/// dead.
+	/// Input is checked only while alive and no answer waits for its next word; the results screen
+	/// shows the score every frame while dead.
 	/// </summary>
 	public void Update () {
-		if (dead == false && Input.GetKeyDown (KeyCode.Return)) {
+		if (dead == false && !IsInvoking ("_NewWord") && Input.GetKeyDown (KeyCode.Return)) {
 			_CheckText ();
 		}
 

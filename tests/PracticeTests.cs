@@ -49,6 +49,13 @@ public class PracticeTests {
 		Assert.InRange (Game.At (printed, "Correct: hidden") - Game.At (printed, "Correct: shown"), 1.9f, 2.1f);
 		Assert.NotEqual (word, Gesture.raText);
 		Assert.Contains ("Hands: plays " + Gesture.raText, printed);
+		// Return pressed again during the two-second feedback pause counts no second answer.
+		Gesture.inText.text = Gesture.raText;
+		Engine.PressKey (KeyCode.Return);
+		Engine.Frame ();
+		printed = Game.Run (Gesture.raText);
+		Assert.Equal ("2/2", Game.Get<Text> ("TextScore").text);
+		Assert.DoesNotContain ("CorrectSound", printed);
 	}
 
 	[Fact]

@@ -132,6 +132,10 @@ namespace UnityEngine {
 			invokes.Add (new Routine { owner = owner, method = method, due = Time.time + time });
 		}
 
+		internal static bool IsInvoking (MonoBehaviour owner, string method) {
+			return invokes.Exists (r => r.owner == owner && r.method == method);
+		}
+
 		/// <summary>Runs a coroutine up to its next yield; an exception ends it and is logged.</summary>
 		static void Advance (Routine r) {
 			try {

@@ -49,6 +49,10 @@ namespace UnityEngine {
 			Engine.Invoke (this, methodName, time);
 		}
 
+		public bool IsInvoking (string methodName) {
+			return Engine.IsInvoking (this, methodName);
+		}
+
 		internal override Component Copy (GameObject to) {
 			MonoBehaviour c = (MonoBehaviour) base.Copy (to);
 			c.stage = 0;

@@ -24,6 +24,7 @@ public class MutasdScript : MonoBehaviour {
 	public GameObject sliderObj;
 	public GameObject panelButton;
 	public Text speedText;
+	IEnumerator descFadeOut;
 
 	void Start () {
 		Hands.Play ("Init");
@@ -92,6 +93,10 @@ public class MutasdScript : MonoBehaviour {
 
 			// LOOP THROUGH WORDS
 			for (int i = 0; i < splitArray.Length; i++) {
+				// The fade-out started for an earlier word would clear this word's description.
+				if (descFadeOut != null) {
+					StopCoroutine (descFadeOut);
+				}
 				// LOOP THROUGH DB
 				for (int j = 0; j < db.szavak.Count; j++) {
 					Debug.Log ("Search started!");
@@ -273,7 +278,8 @@ public class MutasdScript : MonoBehaviour {
 	}
 
 	public void DescFadeOut () {
-		StartCoroutine (DescFadeOutI ());
+		descFadeOut = DescFadeOutI ();
+		StartCoroutine (descFadeOut);
 	}
 
 	public IEnumerator DescFadeOutI () {

@@ -128,6 +128,10 @@ namespace UnityEngine {
 			Advance (r);
 		}
 
+		internal static void StopCoroutine (IEnumerator steps) {
+			routines.RemoveAll (r => r.steps == steps);
+		}
+
 		internal static void Invoke (MonoBehaviour owner, string method, float time) {
 			invokes.Add (new Routine { owner = owner, method = method, due = Time.time + time });
 		}

@@ -45,6 +45,10 @@ namespace UnityEngine {
 			Engine.StartCoroutine (this, routine);
 		}
 
+		public void StopCoroutine (IEnumerator routine) {
+			Engine.StopCoroutine (routine);
+		}
+
 		public void Invoke (string methodName, float time) {
 			Engine.Invoke (this, methodName, time);
 		}

@@ -64,7 +64,6 @@ public static class SceneBuilder {
 		szokincs.betukString = "betű";
 		szokincs.szamokString = "szám";
 		Find ("Popup").GetComponent<PopupHandler> ().updateText = "Új frissítés érhető el!";
-		Find ("Manager").GetComponent<MutasdScript> ().DescriptionVisible = 3f;
 		SceneChecker checker = Find ("SceneChecker").GetComponent<SceneChecker> ();
 		checker.disableIn = new [] { Find ("CanvasPracticeWantWord"), Find ("CanvasPracticeWantGesture") };
 		checker.disableThem = new [] { Find ("HistoryPanel"), Find ("WordsPanel") };

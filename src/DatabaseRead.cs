@@ -34,12 +34,12 @@ public class DatabaseRead : MonoBehaviour {
 
 
 		// Entries are appended, so each call adds the whole file again as duplicates.
-		foreach (XmlNode fruit in itemList) {
-			XmlNodeList fruitInfo = fruit.ChildNodes;
+		foreach (XmlNode szo in itemList) {
+			XmlNodeList szoInfo = szo.ChildNodes;
 			tulajdonsagok = new Dictionary<string, string> ();
 
 			// A repeated child tag within one "szo" makes Add throw.
-			foreach (XmlNode node in fruitInfo) {
+			foreach (XmlNode node in szoInfo) {
 				if (node.Name == "nev1") {
 					tulajdonsagok.Add ("nev1", node.InnerText);
 				}

@@ -54,7 +54,7 @@ public class WantGesture : MonoBehaviour {
 		hands.Play ("Alap");
 		db = manager.GetComponent<DatabaseRead> ();
 		score = 0;
-		lives = 5;
+		lives = allLives;
 		_NewWord ();
 	}
 	   
@@ -89,7 +89,7 @@ public class WantGesture : MonoBehaviour {
 		hands.Stop ();
 		hands.Play ("Alap");
 		score = 0;
-		lives = 5;
+		lives = allLives;
 		dead = false;
 		allCount = 0;
 		resultsScreen.SetActive (false);

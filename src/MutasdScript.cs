@@ -257,20 +257,19 @@ public class MutasdScript : MonoBehaviour {
 
 	public IEnumerator ClipartI (string c) {
 		// Prefab name is the word plus "_clipart"; a missing prefab makes GetComponent throw.
-		GameObject to = Resources.Load<GameObject> (c + "_clipart");
-		ClipartScript ca = to.GetComponent<ClipartScript> ();
-		Slider slider = sliderObj.GetComponent<Slider>();
+		GameObject prefab = Resources.Load<GameObject> (c + "_clipart");
+		ClipartScript ca = prefab.GetComponent<ClipartScript> ();
 		float toWait = ca.delaySeconds;
 
 		// SET INVISIBLE
-		SpriteRenderer s = to.GetComponent<SpriteRenderer> ();
+		SpriteRenderer s = prefab.GetComponent<SpriteRenderer> ();
 		// Alpha is set on the prefab asset itself, so every later instance starts transparent
 		// until FadeIn runs.
 		s.color = new UnityEngine.Color (s.color.r, s.color.g, s.color.b, 0f);
 		yield return new WaitForSeconds (toWait);
 
 		// INSTANTIATE
-		currentClipart = Instantiate (to);
+		currentClipart = Instantiate (prefab);
 	}
 
 	public void _ResetHiScore () {

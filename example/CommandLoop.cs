@@ -18,15 +18,18 @@ public static class CommandLoop {
 
 	/// <param name="args">A RuntimePlatform to play as, e.g. Android; this machine's otherwise.</param>
 	public static void Main (string[] args) {
-		SceneBuilder.Build ();
-		if (args.Length > 0) {
-			Application.platform = (RuntimePlatform) Enum.Parse (typeof (RuntimePlatform), args [0]);
-		}
-		Engine.RunUntilIdle (MaxSeconds);
+		Start (args.Length > 0 ? (RuntimePlatform) Enum.Parse (typeof (RuntimePlatform), args [0]) : RuntimePlatform.LinuxPlayer);
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine ()) != null) {
 			Step (line);
 		}
+	}
+
+	/// <summary>Builds the scene, plays as platform, and runs the first frames.</summary>
+	public static void Start (RuntimePlatform platform) {
+		SceneBuilder.Build ();
+		Application.platform = platform;
+		Engine.RunUntilIdle (MaxSeconds);
 	}
 
 	public static void Step (string line) {

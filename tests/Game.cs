@@ -10,9 +10,7 @@ using Xunit;
 static class Game {
 	public static void Start (RuntimePlatform platform = RuntimePlatform.LinuxPlayer) {
 		Console.SetError (TextWriter.Null);
-		SceneBuilder.Build ();
-		Application.platform = platform;
-		Engine.RunUntilIdle (60f);
+		CommandLoop.Start (platform);
 	}
 
 	/// <summary>What the stand-in printed while the line ran.</summary>
